@@ -48,10 +48,8 @@ public class Body : MonoBehaviour {
 			//Assign tentacle inputs based on number of tentacles, whether synced or not
 			int count = 0;
 			foreach(int p in Score.score.players_playing){
-				// The integer division happens before the multiply. With 3 tentacles the step is
-				// 120, but with 7 it is 51 rather than 51.43, so the spacing leaves a small gap at
-				// the end.
-				float angle = (360 / (number_of_tentacles)) * count;
+				// Tentacles are spread evenly: with 7 the step is 51.43 degrees.
+				float angle = (360.0f / (number_of_tentacles)) * count;
 				Vector2 position = CalculatePointOnCircle(angle);
 				Debug.Log("Player "+p+" "+position+" using angle "+angle);
 				SpawnTentacle(p, position);
@@ -71,7 +69,7 @@ public class Body : MonoBehaviour {
 			number_of_tentacles = 4;
 			int count = 0;
 			foreach(int p in Score.score.players_playing){
-				float angle = (360 / (number_of_tentacles)) * count;
+				float angle = (360.0f / (number_of_tentacles)) * count;
 				Vector2 position = CalculatePointOnCircle(angle);
 				Debug.Log("Player "+p+" "+position+" using angle "+angle);
 				SpawnTentacle(p, position);

@@ -44,6 +44,7 @@ public class HeloScript : PoliceBehaviour {
 
 		}
 		bulletCounter++;
+		changeDirectionCounter++;
 		if((player.transform.position - transform.position).magnitude > killDistance){
 			Destroy (gameObject);
 		}

@@ -19,14 +19,15 @@ public class PlayerController : MonoBehaviour {
 	public IEnumerator Initialize() {
 	    yield return new WaitForSeconds(.1f);
 
-		// The guard keeps a player from being added twice to the dictionaries or to Body.players.
+		// The guard keeps a player from being added twice to the dictionaries; the join screen's
+		// preview monster may have added them already, so the tentacle joins its body's players anyway.
 		if(!Score.score.kills_dictionary.ContainsKey(Player_String)) {
 			Score.score.kills_dictionary.Add(Player_String, 0);
 			Score.score.eats_dictionary.Add(Player_String, 0);
 
-			Body.body.players.Add(this);
 			Debug.Log("Adding players to dictionaries");
 		}
+		Body.body.players.Add(this);
 	}
 
 	void Update () {
