@@ -11,8 +11,8 @@ public static class Host {
 	static readonly Sprite blank = new Sprite { name = "Blank" };
 	static bool registered;
 
-	// A fresh start of the game on its join screen.
-	public static void Start(int seed = 1) {
+	// A fresh start of the game, on its join screen unless a level is named.
+	public static void Start(string level = JoinScreen) {
 		if (!registered) {
 			registered = true;
 			LayerMask.SetName(8, "Tentacle");
@@ -25,8 +25,8 @@ public static class Host {
 			Application.AddScene("Lose", BuildScoreScreen);
 		}
 		Application.Reset();
-		UnityEngine.Random.InitState(seed);
-		Application.LoadLevel(JoinScreen);
+		UnityEngine.Random.InitState(1);
+		Application.LoadLevel(level);
 	}
 
 	public static void Run(float seconds) {
@@ -69,7 +69,7 @@ public static class Host {
 		GameObject segment = Prefab("BodySegment", "Tentacle", 8);
 		segment.transform.SetParent(tentacle.transform);
 		segment.AddComponent<HingeJoint2D>();
-		segment.AddComponent<TentacleSegment>().dead_sprite = blank;
+		segment.AddComponent<TentacleSegment>().dead_sprite = new Sprite { name = "DeadTentacle" };
 		GameObject tip = Make("TentacleTip", tentacle);
 		tip.transform.position = new Vector3(0, 2, 0);
 		tip.AddComponent<PlayerController>();
