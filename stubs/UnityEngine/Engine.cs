@@ -24,7 +24,8 @@ namespace UnityEngine {
 			if (scenes.TryGetValue(name, out Action build)) build();
 		}
 
-		// Host: removes every object, kept ones too, and clears the axes and the time scale, as a fresh start of the game.
+		// Host: a fresh start of the game. Removes every object, kept ones too, and clears the axes and
+		// the time scale.
 		public static void Reset() {
 			foreach (GameObject gameObject in GameObject.scene.Where(g => g.transform.parent is null).ToArray()) gameObject.Remove();
 			Coroutine.running.Clear();
