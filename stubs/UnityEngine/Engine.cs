@@ -62,13 +62,16 @@ namespace UnityEngine {
 			for (List<MonoBehaviour> fresh; (fresh = Active<MonoBehaviour>().Where(b => !b.started).ToList()).Count > 0;) {
 				foreach (MonoBehaviour behaviour in fresh) {
 					behaviour.started = true;
-					if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy) behaviour.Call("Start");
+					if (Ready(behaviour)) behaviour.Call("Start");
 				}
 			}
 			foreach (MonoBehaviour behaviour in Active<MonoBehaviour>()) {
-				if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy) behaviour.Call(message);
+				if (Ready(behaviour)) behaviour.Call(message);
 			}
 		}
+
+		// Still in the scene and active: a level load or SetActive earlier in the phase may change that.
+		static bool Ready(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.gameObject.activeInHierarchy;
 	}
 
 	public class Time {
@@ -89,7 +92,10 @@ namespace UnityEngine {
 		}
 
 		public static Object Load(string name) => assets.TryGetValue(name, out Object asset) ? asset : null;
-		public static Object Load(string name, Type type) => type.IsInstanceOfType(Load(name)) ? Load(name) : null;
+		public static Object Load(string name, Type type) {
+			Object asset = Load(name);
+			return type.IsInstanceOfType(asset) ? asset : null;
+		}
 	}
 
 	public enum KeyCode {
