@@ -34,12 +34,13 @@ public static class Host {
 	}
 
 	// Reports a contact to both objects: a trigger when either collider is one, else a collision.
-	public static void Contact(GameObject a, GameObject b) {
+	public static void Contact(GameObject a, GameObject b, string phase = "Enter") {
 		Collider2D collider_a = a.GetComponent<Collider2D>(), collider_b = b.GetComponent<Collider2D>();
 		if (!collider_a.enabled || !collider_b.enabled) return;
 		bool trigger = collider_a.isTrigger || collider_b.isTrigger;
-		a.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? collider_b : new Collision2D(collider_b));
-		b.SendMessage(trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? collider_a : new Collision2D(collider_a));
+		string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
+		a.SendMessage(message, trigger ? collider_b : new Collision2D(collider_b));
+		b.SendMessage(message, trigger ? collider_a : new Collision2D(collider_a));
 	}
 
 	public static GameObject Make(string name, GameObject parent = null, string tag = "Untagged", int layer = 0) {

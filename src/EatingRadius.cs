@@ -16,13 +16,14 @@ public class EatingRadius : MonoBehaviour {
 				// under that parent's parent for the player.
 				Scoreboard.scoreboard.RecordEat(collision.gameObject.transform.parent.gameObject);
 			}
+			collision.enabled = false; // Destroy waits for the frame's end; no later step may eat it again
 			Destroy(collision.gameObject);
 		}
 	}
 
 	/// <summary>
-	/// Also catches corpses that were already overlapping when they became eatable. Destroying the
-	/// corpse stops repeat counting.
+	/// Also catches corpses that were already overlapping when they became eatable. Switching off
+	/// the corpse's collider stops repeat counting.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D collision){
 		if(collision.gameObject.tag == "Corpse") {
@@ -33,6 +34,7 @@ public class EatingRadius : MonoBehaviour {
 				Body.body.ChangeSize(pleaseEatMe.nutrition);
 				Scoreboard.scoreboard.RecordEat(collision.gameObject.transform.parent.gameObject);
 			}
+			collision.enabled = false;
 			Destroy(collision.gameObject);
 		}
 	}

@@ -97,7 +97,9 @@ public class LevelTests {
 		Host.Run(0.02f);
 		Assert.Equal(1, Score.score.kills_dictionary["Player 2"]);
 
-		Host.Contact(Play.Segment(2).GetComponentInChildren<CorpseScript>().gameObject, GameObject.Find("BodyCenter/EatingRadius"));
+		GameObject corpse = Play.Segment(2).GetComponentInChildren<CorpseScript>().gameObject;
+		Host.Contact(corpse, GameObject.Find("BodyCenter/EatingRadius"));
+		Host.Contact(corpse, GameObject.Find("BodyCenter/EatingRadius"), "Stay");
 		Host.Run(0.02f);
 		Assert.Equal(1.01f, Body.body.size, 4);
 		Assert.Equal(1.01f, GameObject.Find("Cthulhu/Player2Tentacle").transform.localScale.x, 4);
