@@ -33,7 +33,8 @@ public static class Host {
 		for (int frame = 0; frame < System.Math.Round(seconds / 0.02f); frame++) Application.RunFrame();
 	}
 
-	// Reports a contact to both objects: a trigger when either collider is one, else a collision.
+	// Reports a contact in the given phase (Enter or Stay) to both objects: a trigger when either
+	// collider is one, else a collision.
 	public static void Contact(GameObject a, GameObject b, string phase = "Enter") {
 		Collider2D collider_a = a.GetComponent<Collider2D>(), collider_b = b.GetComponent<Collider2D>();
 		if (!collider_a.enabled || !collider_b.enabled) return;

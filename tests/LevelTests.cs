@@ -98,8 +98,9 @@ public class LevelTests {
 		Assert.Equal(1, Score.score.kills_dictionary["Player 2"]);
 
 		GameObject corpse = Play.Segment(2).GetComponentInChildren<CorpseScript>().gameObject;
-		Host.Contact(corpse, GameObject.Find("BodyCenter/EatingRadius"));
-		Host.Contact(corpse, GameObject.Find("BodyCenter/EatingRadius"), "Stay");
+		GameObject eating_radius = GameObject.Find("BodyCenter/EatingRadius");
+		Host.Contact(corpse, eating_radius);
+		Host.Contact(corpse, eating_radius, "Stay");
 		Host.Run(0.02f);
 		Assert.Equal(1.01f, Body.body.size, 4);
 		Assert.Equal(1.01f, GameObject.Find("Cthulhu/Player2Tentacle").transform.localScale.x, 4);
