@@ -7,7 +7,6 @@ public class HeloScript : PoliceBehaviour {
 	private int changeDirectionCounter;
 
 	void FixedUpdate () {
-		LayerMask mask = (LayerMask)(1 << layer);
 		dir = player.transform.position - transform.position;
 		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 		transform.rotation= Quaternion.AngleAxis(angle-90, Vector3.forward);

@@ -28,7 +28,7 @@ public class PoliceBehaviour : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		LayerMask mask = (LayerMask)(1 << layer);
+		LayerMask mask = 1 << layer;
 		dir = player.transform.position - transform.position;
 
 		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
@@ -47,7 +47,7 @@ public class PoliceBehaviour : MonoBehaviour {
 				bulletCounter = 0;
 				GameObject temp = (GameObject)Instantiate(bullet, transform.position, Quaternion.AngleAxis(angle-90, Vector3.forward));
 				temp.GetComponent<BulletScript>().target=player;
-				GameObject Gunshotsound =  Instantiate(Resources.Load("PistolSound", typeof(GameObject))) as GameObject;
+				Instantiate(Resources.Load("PistolSound", typeof(GameObject)));
 			}
 		} else {
 			if (direction == 0) {
@@ -76,8 +76,8 @@ public class PoliceBehaviour : MonoBehaviour {
 			if (bloodSmear != null) {
 				Instantiate (bloodSmear, new Vector3 (transform.position.x, transform.position.y, transform.position.z + 2), transform.rotation);
 			}
-			GameObject squishSoundInstance =  Instantiate(Resources.Load("SquishSound", typeof(GameObject))) as GameObject;
-			GameObject screamSoundInstance =  Instantiate(Resources.Load("ScreamSound", typeof(GameObject))) as GameObject;
+			Instantiate(Resources.Load("SquishSound", typeof(GameObject)));
+			Instantiate(Resources.Load("ScreamSound", typeof(GameObject)));
 			Transform corpseInstance = ((Transform)Instantiate(corpse, transform.position, transform.rotation));
 			corpseInstance.SetParent (collision.collider.gameObject.transform);
 			Destroy (this.gameObject);

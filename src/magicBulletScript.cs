@@ -11,7 +11,7 @@ public class magicBulletScript : BulletScript {
 	/// Re-aims at target every step and steers sideways when the probe hits `layer`.
 	/// </summary>
 	void FixedUpdate () {
-		LayerMask mask = (LayerMask)(1 << layer);
+		LayerMask mask = 1 << layer;
 		dir = target.transform.position - transform.position;
 		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 		transform.rotation = Quaternion.AngleAxis(angle-90, Vector3.forward);
