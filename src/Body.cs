@@ -80,12 +80,12 @@ public class Body : MonoBehaviour {
 
 	//Assign input keys and then spawn tentacle at attachment point given
 	public void SpawnTentacle(int player_number, Vector2 attachment_point){
-		GameObject left_tentacle = (GameObject) Instantiate(Resources.Load("PlayerTentacle"));
-		left_tentacle.name = "Player"+player_number + "Tentacle";
+		GameObject tentacle = (GameObject) Instantiate(Resources.Load("PlayerTentacle"));
+		tentacle.name = "Player"+player_number + "Tentacle";
 		// The attachment point is in the body's local collider units. It is scaled by 10 only to
 		// place the spawned object in world space.
-		left_tentacle.transform.position = attachment_point*10;
-		PlayerController controller = left_tentacle.GetComponentInChildren<PlayerController>();
+		tentacle.transform.position = attachment_point*10;
+		PlayerController controller = tentacle.GetComponentInChildren<PlayerController>();
 
 		controller.Player_String = "Player "+player_number;
 		controller.Player_Number = player_number;
@@ -95,7 +95,7 @@ public class Body : MonoBehaviour {
 		// players list outlives this frame.
 		StartCoroutine(controller.Initialize());
 
-		GameObject segment_1 = left_tentacle.transform.FindChild("BodySegment").gameObject;
+		GameObject segment_1 = tentacle.transform.FindChild("BodySegment").gameObject;
 		HingeJoint2D segment_1_hinge = segment_1.GetComponent<HingeJoint2D>();
 		// The body may be the scene instance or the copy that the join screen spawned, so both
 		// names are tried.
@@ -110,10 +110,10 @@ public class Body : MonoBehaviour {
 
 		GameObject cthulhu_sprite = GameObject.Find("Cthulhu");
 		if(cthulhu_sprite != null) {
-			left_tentacle.transform.parent = cthulhu_sprite.transform;
+			tentacle.transform.parent = cthulhu_sprite.transform;
 		}
 		else {
-			left_tentacle.transform.parent = GameObject.Find("Cthulhu(Clone)").transform;
+			tentacle.transform.parent = GameObject.Find("Cthulhu(Clone)").transform;
 		}	
 	}
 

@@ -46,10 +46,10 @@ public class Scoreboard : MonoBehaviour {
 		Debug.Log(player_name + " has "+Score.score.kills_dictionary[player_name] + " kills");
 	}
 
-	public void RecordEat(GameObject tentacle_that_killed){
-		PlayerController player_that_killed = tentacle_that_killed.transform.parent.GetComponentInChildren<PlayerController>();
-		if(player_that_killed != null){
-			AddEats(player_that_killed.Player_String, 1);
+	public void RecordEat(GameObject tentacle_that_ate){
+		PlayerController player_that_ate = tentacle_that_ate.transform.parent.GetComponentInChildren<PlayerController>();
+		if(player_that_ate != null){
+			AddEats(player_that_ate.Player_String, 1);
 		} else {
 			Debug.Log("Couldn't find player");
 		}
